@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a loading prefab reference; Update logs once per frame.
+/// </summary>
+public class LoadingWidgetInstance : MonoBehaviour {
+
+	public GameObject loadingPlayerPrefs;
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Debug.Log("Update Instantiate");
+	}
+}
