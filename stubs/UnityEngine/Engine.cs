@@ -58,6 +58,8 @@ namespace UnityEngine
 		static void LoadPending()
 		{
 			if (pendingLoad < 0) return;
+			// An asynchronous load takes four frames, its progress rising to 1.
+			if (pendingAsync != null && (pendingAsync.progress += 0.25f) < 1) return;
 			int index = pendingLoad;
 			pendingLoad = -1;
 			foreach (var go in objects.ToArray())
@@ -66,7 +68,7 @@ namespace UnityEngine
 			Application.loadedLevelName = scenes[index].name;
 			Print("[scene] " + scenes[index].name);
 			Build(scenes[index].build);
-			if (pendingAsync != null) { pendingAsync.progress = 1; pendingAsync.isDone = true; }
+			if (pendingAsync != null) pendingAsync.isDone = true;
 		}
 
 		/// <summary>Builds objects with every field in place, then wakes them.</summary>
@@ -91,6 +93,7 @@ namespace UnityEngine
 				s.destroyed = true;
 				scripts.Remove(s);
 			}
+			foreach (var c in go.components) c.destroyed = true;
 			go.destroyed = true;
 			objects.Remove(go);
 		}

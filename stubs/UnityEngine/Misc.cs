@@ -224,6 +224,7 @@ namespace UnityEngine
 	{
 		public Texture mainTexture;
 		public Vector2 mainTextureScale = new Vector2(1, 1);
+		public override string ToString() { return "Material(mainTextureScale=" + mainTextureScale + ")"; }
 	}
 
 	public class Texture
