@@ -55,7 +55,7 @@ public class HelpControl : MonoBehaviour
 			initPos = pagesParent.transform.position.x ;
 			isTouch = true;
 			// Stopping any running snap tween keeps it from fighting the drag.
-			HOTween.Kill(pagesParent);
+			HOTween.Kill(pagesParent.transform);
 		}
 		if(isTouch)
 		{

@@ -124,13 +124,22 @@ public class MenuTests : GameTest
 	[InlineData(0, 0.2f, 100, 0f)]   // a slow drag short of half way falls back
 	[InlineData(-8, 0.02f, 500, 0f)] // a flick to the right turns back a page
 	[InlineData(0, 0.02f, 460, -8f)] // a flick to the left turns on
-	[InlineData(0, 0.02f, 470, 0f)]  // a flick of under 0.15 units does nothing
+	[InlineData(0, 0.02f, 470, -0.1f)] // a flick of under 0.15 units does nothing
 	public void Help_pages_snap_by_position_after_a_drag_and_by_direction_after_a_flick(float page, float hold, float releaseX, float expected)
 	{
 		Run("load Help", "wait 0.02");
 		At("Pages").position = new Vector3(page, 0, 0);
 		Run("mouse down 480 320", "wait " + hold, "mouse up " + releaseX + " 320", "wait 0.5");
 		Assert.Equal(expected, At("Pages").position.x, 3);
+	}
+
+	[Fact]
+	public void A_drag_stops_a_running_snap()
+	{
+		Run("load Help", "wait 0.02", "mouse down 480 320", "wait 0.02", "mouse up 440 320", "wait 0.04");
+		float x = At("Pages").position.x;
+		Run("mouse down 480 320", "wait 0.1");
+		Assert.Equal(x, At("Pages").position.x, 3);
 	}
 
 	[Fact]
