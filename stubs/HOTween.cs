@@ -111,7 +111,7 @@ namespace Holoville.HOTween
 	{
 		readonly List<Tweener> items = new List<Tweener>();
 
-		public float Append(Tweener tweener) { HOTween.active.Remove(tweener); items.Add(tweener); return 0; }
+		public void Append(Tweener tweener) { HOTween.active.Remove(tweener); items.Add(tweener); }
 		public void Play() { HOTween.Add(this); }
 
 		internal override bool Step(float dt)

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -46,7 +45,6 @@ public abstract class GameTest
 		return line.Substring(line.IndexOf(" = ") + 3);
 	}
 
-	protected float Num(string what) { return float.Parse(Get(what), CultureInfo.InvariantCulture); }
 	protected Transform At(string path) { return Commands.Find(path).transform; }
 	protected T Part<T>(string path) where T : Component { return Commands.Find(path).GetComponent<T>(); }
 

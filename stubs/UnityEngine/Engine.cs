@@ -72,7 +72,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Builds objects with every field in place, then wakes them.</summary>
-		internal static List<GameObject> Build(Action build)
+		internal static void Build(Action build)
 		{
 			var outer = building;
 			var made = building = new List<GameObject>();
@@ -80,7 +80,6 @@ namespace UnityEngine
 			finally { building = outer; }
 			foreach (var go in made)
 				if (go.activeInHierarchy) Wake(go);
-			return made;
 		}
 
 		static void Destroy(GameObject go)

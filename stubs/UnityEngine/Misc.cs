@@ -9,12 +9,12 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Return, Space, Backspace }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
-	public enum SystemLanguage { English, Chinese, French, German, Japanese, Spanish }
-	public enum TextureFormat { RGB24, ARGB32 }
+	public enum RuntimePlatform { WindowsPlayer, Android }
+	public enum SystemLanguage { English, Chinese }
+	public enum TextureFormat { RGB24 }
 
 	public struct Touch
 	{
@@ -59,7 +59,7 @@ namespace UnityEngine
 		{
 			mouseDown = mouseUp = false;
 			keysUp.Clear();
-			touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
+			touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
 			for (int i = 0; i < touchList.Count; i++)
 				touchList[i] = new Touch { fingerId = touchList[i].fingerId, position = touchList[i].position, phase = TouchPhase.Stationary };
 		}
@@ -174,7 +174,7 @@ namespace UnityEngine
 	public class WWW
 	{
 		public static Func<string, byte[]> server;
-		public string url, text, error;
+		public string url, text;
 		public byte[] bytes;
 		public bool isDone = true;
 
@@ -182,7 +182,6 @@ namespace UnityEngine
 		{
 			this.url = url;
 			bytes = server == null ? null : server(url);
-			if (bytes == null) error = "Couldn't resolve host";
 			text = bytes == null ? "" : Encoding.UTF8.GetString(bytes);
 		}
 
@@ -210,7 +209,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 	}
 
 	// Art is a blank placeholder.

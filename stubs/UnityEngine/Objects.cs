@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -23,24 +22,22 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static Object Instantiate(Object original)
-		{
-			var prefab = (GameObject)original;
-			GameObject root = null;
-			Engine.Build(() => { root = prefab.prefabBuild(); root.name += "(Clone)"; });
-			return root;
-		}
+		public static Object Instantiate(Object original) { return Instantiate(original, null); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var prefab = (GameObject)original;
+			return Instantiate(original, t => { t.position = position; t.rotation = rotation; });
+		}
+
+		// Builds a fresh copy of the prefab, placed before it wakes.
+		static Object Instantiate(Object original, Action<Transform> place)
+		{
 			GameObject root = null;
 			Engine.Build(() =>
 			{
-				root = prefab.prefabBuild();
+				root = ((GameObject)original).prefabBuild();
 				root.name += "(Clone)";
-				root.transform.position = position;
-				root.transform.rotation = rotation;
+				if (place != null) place(root.transform);
 			});
 			return root;
 		}

@@ -75,7 +75,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -124,7 +123,7 @@ namespace UnityEngine
 		static Collision Hit(Collider other)
 		{
 			var body = other.attachedRigidbody;
-			return new Collision { collider = other, gameObject = body != null ? body.gameObject : other.gameObject };
+			return new Collision { gameObject = body != null ? body.gameObject : other.gameObject };
 		}
 
 		// As in the engine, the message reaches disabled scripts too.
