@@ -1,4 +1,4 @@
-// The console of shared/DESIGN.md: one command a line, given to the engine stand-in.
+// The console described in README.md: one command a line, given to the engine stand-in.
 using System;
 using System.Collections;
 using System.Globalization;
