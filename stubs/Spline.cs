@@ -36,7 +36,7 @@ public class Spline : MonoBehaviour
 	/// <summary>Faces along the curve.</summary>
 	public Quaternion GetOrientationOnSpline(float param)
 	{
-		int i = Segment(param, out float along);
+		int i = Segment(param, out _);
 		return Quaternion.LookRotation(nodes[i] - nodes[i - 1]);
 	}
 

@@ -179,7 +179,7 @@ namespace UnityEngine
 			return !s.destroyed && s.enabled && s.gameObject.activeInHierarchy;
 		}
 
-		/// <summary>Runs one frame of shared/DESIGN.md.</summary>
+		/// <summary>Runs one frame of 0.02 s: Start, Update, LateUpdate, coroutines, physics, OnWillRenderObject, then a pending load.</summary>
 		public static void Step()
 		{
 			Time.frameCount++;

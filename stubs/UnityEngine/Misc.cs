@@ -205,10 +205,10 @@ namespace UnityEngine
 
 	public class Light : Behaviour { }
 
+	// Animation is not played.
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value) { }
 	}
 
 	// Art is a blank placeholder.
