@@ -315,7 +315,7 @@ public static class Scenes
 		stop.cube2 = Cube("Cube2", go, 1.5f, stop);
 		stop.parkingPlane = Make("ParkingPlane", go);
 		stop.walkPaths = new[] { pickup ? Path("WalkPath", go, V(7, 0, z), V(4.5f, 0, z)) : Path("WalkPath", go, V(4.5f, 0, z), V(8, 0, z)) };
-		stop.walkSpeeds = new[] { 0.008f };
+		stop.walkSpeeds = new[] { 0.4f };
 		return stop;
 	}
 

@@ -60,7 +60,7 @@ public class PanCtrl : MonoBehaviour {
 		} else {
 			for (int i=0;i<Input.touchCount;i++) {
 				Touch t = Input.GetTouch(i);
-				if (t.phase == TouchPhase.Ended && t.fingerId == fId) {
+				if ((t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) && t.fingerId == fId) {
 					sprite.color = new Color(1, 1, 1, 0.6f);
 					isTouch = false;	
 					break;
@@ -78,10 +78,10 @@ public class PanCtrl : MonoBehaviour {
 			cPoint = cPoint - panCenter;
 			int flag = 0;
 			float u1,u2;
-			// The Atan comparison only decides the sign that flag gives to the unsigned
-			// Vector2.Angle.
-			u1 = Mathf.Atan(cPoint.y/cPoint.x);
-			u2 = Mathf.Atan(sPoint.y/sPoint.x);
+			// The sign of the cross product sPoint x cPoint (positive counter-clockwise) only decides
+			// the sign that flag gives to the unsigned Vector2.Angle.
+			u1 = sPoint.x * cPoint.y;
+			u2 = sPoint.y * cPoint.x;
 			if (u1 > u2) {
 				flag = 1;
 			} else {

@@ -62,9 +62,8 @@ public class PassagerControl : MonoBehaviour {
 		if(!GameData.isStop && !GameData.isGameOver) {
 			if(!inStandState) {
 				
-				// Progress grows by walkSpeed per frame, not per second; at 0.02 the whole spline
-				// takes 50 frames.
-				passedTime += (walkSpeed);
+				// Progress grows by walkSpeed per second, whatever the frame rate.
+				passedTime += (walkSpeed * Time.deltaTime);
 				clampedParam = WrapValue( passedTime + offSet, 0, 1, wrapMode );
 				transform.position = walkSpline.GetPositionOnSpline( clampedParam );
 				transform.rotation = walkSpline.GetOrientationOnSpline( clampedParam );
@@ -80,7 +79,9 @@ public class PassagerControl : MonoBehaviour {
 					}
 					else {
 						gameObject.SetActive(true);
-						deathComponent.enabled = true;
+						if(deathComponent != null) {
+							deathComponent.enabled = true;
+						}
 					}
 				} 
 			}

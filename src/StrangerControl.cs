@@ -36,9 +36,6 @@ public class StrangerControl : MonoBehaviour
 		}
 		
 		SetStandState();
-		// Scales speed once by the first frame's deltaTime, so each later frame advances by the
-		// same amount whatever the frame rate.
-		walkSpeed*= Time.deltaTime;
 		passedTime = 0;
 		// Spline parameter kept in 0..1 per wrapMode; offSet spreads walkers along one path.
 		clampedParam = WrapValue(passedTime + offSet, 0, 1, wrapMode);
@@ -72,7 +69,7 @@ public class StrangerControl : MonoBehaviour
 
 			if(inWalking&& stopMoving == 0)
 			{
-				passedTime+= walkSpeed;
+				passedTime+= walkSpeed * Time.deltaTime;
 				clampedParam = WrapValue(passedTime + offSet, 0, 1, wrapMode);
 				transform.position = pathSpline.GetPositionOnSpline(clampedParam);
 				transform.rotation = pathSpline.GetOrientationOnSpline(clampedParam);

@@ -31,8 +31,9 @@ public class TrafficLightTriggerControl : MonoBehaviour {
 		}
 		
       	ObstacleCarControl temp = null;
-        // Assumes the collider has a parent; a root-level collider would make this throw.
-        temp = other.gameObject.transform.parent.GetComponent<ObstacleCarControl>();
+        // A root-level collider has no parent and so no obstacle car.
+        if(other.gameObject.transform.parent != null)
+            temp = other.gameObject.transform.parent.GetComponent<ObstacleCarControl>();
         if(temp != null&&other.gameObject.name =="Trigger")
         {
             if(trafficLightState == 0&&temp.trafficLightState!=1&&trafficLight.currentLightIndex == 0)

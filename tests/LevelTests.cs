@@ -44,6 +44,8 @@ public class LevelTests : GameTest
 		Assert.Equal(309f, Part<PanCtrl>("SteeringWheel").angle, 1);
 		Run("touch 1 began 400 400", "wait 0.02", "touch 1 moved 400 300", "wait 0.02");
 		Assert.Equal(307f, Part<PanCtrl>("SteeringWheel").angle, 1);
+		Run("touch 2 began 162 81", "wait 0.02", "touch 2 moved 162 219", "wait 0.02", "touch 2 canceled 162 219", "wait 1");
+		Assert.Equal(310f, Part<PanCtrl>("SteeringWheel").angle, 1);
 	}
 
 	[Fact]
@@ -96,6 +98,7 @@ public class LevelTests : GameTest
 		Run("wait 0.2");
 		Assert.False(At("Gas").gameObject.activeSelf);
 		Assert.False(pickup.passager.inStandState);
+		Time.deltaTime = 0.04f;
 		Assert.Contains("[sound] DoorSound", Run("wait 2.6"));
 		Assert.False(pickup.passager.gameObject.activeSelf);
 		Assert.True(Part<StopStage>("Dropoff1").isTarget);
@@ -280,6 +283,11 @@ public class LevelTests : GameTest
 		Run("move Car 0 0 0", "wait 0.1");
 		Assert.True(walker.inWalking);
 		Assert.NotEqual(p, At("Pedestrian").position);
+		float start = walker.passedTime;
+		Run("wait 1");
+		Time.deltaTime = 0.04f;
+		Run("wait 1");
+		Assert.Equal(0.2f, walker.passedTime - start, 3);
 	}
 
 	[Fact]

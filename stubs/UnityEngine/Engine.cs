@@ -19,6 +19,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static List<GameObject> building;
 		static int pendingLoad = -1;
+		static float fixedTime;
 		static AsyncOperation pendingAsync;
 
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
@@ -42,6 +43,8 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray()) Destroy(go);
 			coroutines.Clear();
 			Time.time = 0;
+			Time.deltaTime = 0.02f;
+			fixedTime = 0;
 			Input.Clear();
 			PlayerPrefs.Open(null);
 			Random.random = new System.Random(0);
@@ -179,7 +182,7 @@ namespace UnityEngine
 			return !s.destroyed && s.enabled && s.gameObject.activeInHierarchy;
 		}
 
-		/// <summary>Runs one frame of 0.02 s: Start, Update, LateUpdate, coroutines, physics, OnWillRenderObject, then a pending load.</summary>
+		/// <summary>Runs one frame of Time.deltaTime: Start, Update, LateUpdate, coroutines, a physics step each Time.fixedDeltaTime, OnWillRenderObject, then a pending load.</summary>
 		public static void Step()
 		{
 			Time.frameCount++;
@@ -197,7 +200,7 @@ namespace UnityEngine
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
 				else if (coroutines.Contains(c) && Ready(c)) Resume(c);
 			}
-			Physics.Step();
+			for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime - 0.0001f; fixedTime -= Time.fixedDeltaTime) Physics.Step();
 			foreach (var s in scripts.ToArray())
 			{
 				var r = s.gameObject.GetComponent<Renderer>();

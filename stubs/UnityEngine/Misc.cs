@@ -10,7 +10,7 @@ using System.Text;
 namespace UnityEngine
 {
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum RuntimePlatform { WindowsPlayer, Android }
 	public enum SystemLanguage { English, Chinese }
@@ -59,7 +59,7 @@ namespace UnityEngine
 		{
 			mouseDown = mouseUp = false;
 			keysUp.Clear();
-			touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
+			touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < touchList.Count; i++)
 				touchList[i] = new Touch { fingerId = touchList[i].fingerId, position = touchList[i].position, phase = TouchPhase.Stationary };
 		}
@@ -74,7 +74,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime { get { return 0.02f; } }
+		public static float deltaTime = 0.02f;
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
