@@ -122,9 +122,9 @@ public class PathSimulatorControl : MonoBehaviour {
 		Debug.Log("add Fare To Has Own "+Time.time);
 		// The target is taken now; the two 1.5 s tweens then move hasOwnMoney up and oldFare down
 		// together, and the coin sound stops when they finish.
-		int dickHead = hasOwnMoney + oldFare;
-		Debug.Log("hasOwnMoney : "+dickHead.ToString());
-		HOTween.To(this, 1.5f, new TweenParms().Prop("hasOwnMoney", dickHead ).Ease(EaseType.Linear).OnComplete(StopCoinEffect));
+		int targetMoney = hasOwnMoney + oldFare;
+		Debug.Log("hasOwnMoney : "+targetMoney.ToString());
+		HOTween.To(this, 1.5f, new TweenParms().Prop("hasOwnMoney", targetMoney ).Ease(EaseType.Linear).OnComplete(StopCoinEffect));
 		HOTween.To(this, 1.5f, new TweenParms().Prop("oldFare", 0 ).Ease(EaseType.Linear));
 		
 	}
