@@ -14,7 +14,6 @@ public class PanCtrl : MonoBehaviour {
 	public float backSpeed = 50;
 	
 	private bool isTouch = false;
-	private int fint = -1;
 	private int fId;
 	private Touch nowTouch;
 	
@@ -23,8 +22,8 @@ public class PanCtrl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// panCenter is the wheel's centre in screen pixels; touch points are taken relative to it.
-		Vector3 ttt = UIcamera.WorldToScreenPoint(transform.position);
-		panCenter.Set(ttt.x,ttt.y);
+		Vector3 screenCenter = UIcamera.WorldToScreenPoint(transform.position);
+		panCenter.Set(screenCenter.x,screenCenter.y);
 		
 		sprite = GetComponent<tk2dSprite>();
 		sprite.color = new Color(1, 1, 1, 0.6f);
@@ -34,7 +33,7 @@ public class PanCtrl : MonoBehaviour {
 	void Update () {
 		RaycastHit hit;
 		Ray ray;
-		bool tstFlag = false;
+		bool onWheel = false;
 			
 	
 	
@@ -42,14 +41,13 @@ public class PanCtrl : MonoBehaviour {
 			for (int i=0;i<Input.touchCount;i++) {
 				Touch t = Input.GetTouch(i);
 				ray = UIcamera.ScreenPointToRay(t.position);
-				tstFlag = collider.Raycast(ray, out hit, 100000000f);
+				onWheel = collider.Raycast(ray, out hit, 100000000f);
 				// Only a touch that begins on the wheel's collider grabs it.
-				if (tstFlag && t.phase == TouchPhase.Began) {
+				if (onWheel && t.phase == TouchPhase.Began) {
 					isTouch = true;
 					sprite.color = new Color(1, 1, 1, 1);
 					fId = t.fingerId;
 					nowTouch = t;
-					fint = i;
 					cPoint.Set(nowTouch.position.x, nowTouch.position.y);
 					cPoint = cPoint - panCenter;
 					sPoint = cPoint;
