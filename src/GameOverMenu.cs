@@ -148,7 +148,7 @@ public class GameOverMenu : MonoBehaviour
 	private void StartShowPauseMenu()
 	{
 	   gameObject.transform.localScale = Vector3.one;
-		GameData.isStop = true;;
+		GameData.isStop = true;
 	}
 	public void SetGameOverTip(string result)
 	{

@@ -25,8 +25,6 @@ public class IsRendering : MonoBehaviour
 		     // once.
 		     inCameraView =  true;
 			 GameMain.GetInstance().OnShowTip(tipName);
-			 IsRendering render = GetComponent<IsRendering>();
-			
 		   }
 		}else{
 		   inCameraView=false;
