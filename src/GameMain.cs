@@ -132,7 +132,7 @@ public class GameMain : MonoBehaviour
 	}
 	
 	
-	private void OnGasDown(tk2dButton soure)
+	private void OnGasDown(tk2dButton source)
 	{
 		gasButton.GetComponent<tk2dSprite>().color = new Color(1,1,1,1);
 		int changeValue = 1;
@@ -150,7 +150,7 @@ public class GameMain : MonoBehaviour
 		}
 	}
 	
-	private void OnGasUp(tk2dButton soure)
+	private void OnGasUp(tk2dButton source)
 	{
 		gasButton.GetComponent<tk2dSprite>().color = new Color(1,1,1,0.6f);
 		carTarget.wfr.motorTorque = 0f;
@@ -158,7 +158,7 @@ public class GameMain : MonoBehaviour
 		
 	}
 	
-	private void OnBreakDown(tk2dButton soure)
+	private void OnBreakDown(tk2dButton source)
 	{
 		// 100 is the braking value while the pedal is held; Update also reads it as the signal to
 		// light the brake lights, so changing it here means changing it there too.
@@ -166,7 +166,7 @@ public class GameMain : MonoBehaviour
 		breakeButton.GetComponent<tk2dSprite>().color = new Color(1,1,1,1);
 	}
 	
-	private void OnBreakUp(tk2dButton soure)
+	private void OnBreakUp(tk2dButton source)
 	{
 		// On release, the car's own carBreakToque comes back; with no gas, Update applies it to
 		// all four wheels as a resting brake.

@@ -30,18 +30,18 @@ public class TrafficLightTriggerControl : MonoBehaviour {
 			Car.GetInstance().trafficLightState = trafficLightState;
 		}
 		
-      	ObstacleCarControl temp = null;
+      	ObstacleCarControl obstacleCar = null;
         // A root-level collider has no parent and so no obstacle car.
         if(other.gameObject.transform.parent != null)
-            temp = other.gameObject.transform.parent.GetComponent<ObstacleCarControl>();
-        if(temp != null&&other.gameObject.name =="Trigger")
+            obstacleCar = other.gameObject.transform.parent.GetComponent<ObstacleCarControl>();
+        if(obstacleCar != null&&other.gameObject.name =="Trigger")
         {
-            if(trafficLightState == 0&&temp.trafficLightState!=1&&trafficLight.currentLightIndex == 0)
+            if(trafficLightState == 0&&obstacleCar.trafficLightState!=1&&trafficLight.currentLightIndex == 0)
             {
                 // An obstacle car stopped at a red waits exactly the light's remaining time.
-                temp.waitForRedLightTime = trafficLight.lightLeftTime;
+                obstacleCar.waitForRedLightTime = trafficLight.lightLeftTime;
             }
-            temp.trafficLightState = trafficLightState;
+            obstacleCar.trafficLightState = trafficLightState;
         }
     }
 }
