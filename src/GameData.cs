@@ -17,8 +17,8 @@ public static class GameData
 	public static bool isStop = false;
 	
 	public static bool isPC = true;
-	public static bool isEnglisgVersion;
-	public static bool isDebugVersioin = false;
+	public static bool isEnglishVersion;
+	public static bool isDebugVersion = false;
 	
 	public static bool isOnSound = true;
 	public static bool isOnBgm = true;

@@ -59,7 +59,7 @@ public class GameWinMenu : MonoBehaviour
 	/// </summary>
 	void SaveGrade()
 	{
-	   if(GameData.isDebugVersioin)
+	   if(GameData.isDebugVersion)
 	   {
 	      if(grade>PlayerPrefs.GetInt("DebugLevel" + GameData.currentLevel, -1))
 		   {

@@ -32,7 +32,7 @@ public class LevelButtonControl : MonoBehaviour {
 			levelNum[0].spriteId = levelNum[0].GetSpriteIdByName("Num"+level/10);
 		}
 		
-		if(GameData.isDebugVersioin)
+		if(GameData.isDebugVersion)
 			grade = PlayerPrefs.GetInt("DebugLevel"+level.ToString(), -1);
 		else
 			grade = PlayerPrefs.GetInt("Level"+level.ToString(), -1);
@@ -79,7 +79,7 @@ public class LevelButtonControl : MonoBehaviour {
 		}
 		
 		// Debug builds unlock every button and show its stars whatever the saved progress.
-		if(GameData.isDebugVersioin) {
+		if(GameData.isDebugVersion) {
 			button.enabled = true;
 			lockSprte.renderer.enabled = false;
 			star1.renderer.enabled = true;

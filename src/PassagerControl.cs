@@ -37,7 +37,7 @@ public class PassagerControl : MonoBehaviour {
 	/// Walk restarts from param 0 plus offSet. inGetOnStateFlag true means boarding, and the
 	/// passenger hides at the end; false means alighting, with the door effect played now.
 	/// </summary>
-	public void InitSpine(Spline temWalkSpline, float temWalkSpeed, bool inGetOnStateFlag = true) {
+	public void InitSpline(Spline temWalkSpline, float temWalkSpeed, bool inGetOnStateFlag = true) {
 		walkSpline = temWalkSpline;
 		walkSpeed = temWalkSpeed;
 		inGetOnState = inGetOnStateFlag;

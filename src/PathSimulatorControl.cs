@@ -95,7 +95,7 @@ public class PathSimulatorControl : MonoBehaviour {
 		
 	}
 	
-	public void BegingCounter(StopStage target) {
+	public void BeginCounter(StopStage target) {
 		currentDestination = target;
 		inCounting = true;
 	}

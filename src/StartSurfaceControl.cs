@@ -65,9 +65,9 @@ public class StartSurfaceControl : MonoBehaviour {
 		}
 		
 		if(Application.systemLanguage == SystemLanguage.English) {
-			GameData.isEnglisgVersion = true;
+			GameData.isEnglishVersion = true;
 		} else {
-			GameData.isEnglisgVersion = true;
+			GameData.isEnglishVersion = true;
 		}
 		
 		// The default of 2 turns sound on for a first run; above 1.001 means on, matching

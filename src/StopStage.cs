@@ -144,12 +144,12 @@ public class StopStage : MonoBehaviour {
 		Debug.Log("Set Target");
 		isTarget = true;
         gameObject.SetActive(true);
-		PathSimulatorControl.GetInstance().BegingCounter(this);
+		PathSimulatorControl.GetInstance().BeginCounter(this);
 	}
 	
     public void SetWalkSpline(PassagerControl tempPassager)
     {
-        tempPassager.InitSpine(walkPaths[index],walkSpeeds[index],isGetOnArea);
+        tempPassager.InitSpline(walkPaths[index],walkSpeeds[index],isGetOnArea);
     }
     
     public void SetPositionPercent(float positionPercentValue,int timeLimitValue,int totalFareValue,float lengthPercentValue)

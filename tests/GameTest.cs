@@ -17,7 +17,7 @@ public abstract class GameTest
 		FirstRun();
 		GameData.currentLevel = 1;
 		GameData.isPC = true;
-		GameData.isDebugVersioin = false;
+		GameData.isDebugVersion = false;
 		GameData.Reset();
 		changeScene.changeSceneName = "sad";
 		WWW.server = HouseAdServer.Answer;

@@ -186,7 +186,7 @@ public class LevelTests : GameTest
 		Run("wait 0.02");
 		Assert.True(At("Grade0").gameObject.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("Level1", -1));
-		GameData.isDebugVersioin = true;
+		GameData.isDebugVersion = true;
 		Assert.Contains("[scene] Level1", Run("click WinMenu/Retry", "wait 0.04"));
 		Part<PathSimulatorControl>("Dashboard").totalOwn = 100;
 		Part<PathSimulatorControl>("Dashboard").hasOwnMoney = 70;

@@ -101,7 +101,7 @@ public class MenuTests : GameTest
 		Assert.Equal("False", Get("Button_2/Star1 Renderer.enabled"));
 		Assert.Equal("True", Get("Button_4 tk2dUIItem.enabled"));
 		Assert.Equal(new[] { 1, 1, 1 }, Stars("Button_3"));
-		GameData.isDebugVersioin = true;
+		GameData.isDebugVersion = true;
 		Run("load ChooseLevel", "wait 0.02");
 		Assert.Equal("True", Get("Button_20 tk2dUIItem.enabled"));
 		Assert.Equal("False", Get("Button_20/Lock Renderer.enabled"));
