@@ -7,7 +7,7 @@ using UnityEngine;
 public class houseadnew : MonoBehaviour
 {	
 	private string bannerid ="YOUR_BANNER_ID";
-	private UnityEngine.Texture2D bannerimg;
+	private Texture2D bannerimg;
 	private string bannerurl;
 	
 	public int bwidth=200;
@@ -26,35 +26,33 @@ public class houseadnew : MonoBehaviour
 	void Start ()
 	{
 		// Needs at least four ancestor levels; renames the fourth parent.
-		gameObject.transform.parent.transform.parent.transform.parent.transform.parent.name = "housead";
+		transform.parent.parent.parent.parent.name = "housead";
 		StartCoroutine(loadbanner());
 	}
 	
 	static public UIButton current;
 	
 	// BUTTON INFO
-	public System.Collections.Generic.List<EventDelegate> onClick = new System.Collections.Generic.List<EventDelegate>();
+	public List<EventDelegate> onClick = new List<EventDelegate>();
 	
 	private IEnumerator loadbanner()
 	{
-		UnityEngine.MonoBehaviour.print(" loadhttp://ads.example/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
-		UnityEngine.WWW www = new UnityEngine.WWW("http://ads.example/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
+		print(" loadhttp://ads.example/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
+		WWW www = new WWW("http://ads.example/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
         yield return www;
 		// Expects a reply split by "-vg-" into at least three parts: index 1 is the click link,
 		// index 2 the image address.
 		string[] arr=www.text.Split(new string[]{"-vg-"},StringSplitOptions.None);
-		bannerurl = arr[1].ToString();
-		www=new UnityEngine.WWW(arr[2].ToString());
+		bannerurl = arr[1];
+		www=new WWW(arr[2]);
 		
         // The texture size is replaced by the downloaded image's own when it loads.
-        bannerimg=new UnityEngine.Texture2D(300,250,TextureFormat.RGB24,false);
+        bannerimg=new Texture2D(300,250,TextureFormat.RGB24,false);
         yield return www;
 		www.LoadImageIntoTexture(bannerimg);
 		
 		print("start "+Screen.width);
-		float ratioscale=1f;
 		newObjectWidth = bwidth;  newObjectHeight = bheight;
-		Vector3 scale= new Vector3(Screen.width/800, Screen.height/600, 1);
 		loadedinfo=true;
 
 		print("loadbanner");
@@ -68,7 +66,7 @@ public class houseadnew : MonoBehaviour
 	private IEnumerator makeclick()
 	{
 		// Only http or https answers are opened, so other schemes are never handed to the system.
-		WWW www = new WWW(""+bannerurl+"&givelink=1");
+		WWW www = new WWW(bannerurl+"&givelink=1");
         yield return www;
 		if(IsWebLink(www.text))
 		{
@@ -92,6 +90,6 @@ public class houseadnew : MonoBehaviour
 	
 	private void OnDestroy()
 	{
-		UnityEngine.MonoBehaviour.print("bye ads");
+		print("bye ads");
 	}
 }
