@@ -12,7 +12,7 @@ public class HelpControl : MonoBehaviour
 	
 	
 	private bool isTouch;
-	private float deltaTime;
+	private float pressTime;
 	private Vector3 begin;
 	private Vector3 tempPos ;
 	private float initPos;
@@ -59,7 +59,7 @@ public class HelpControl : MonoBehaviour
 		}
 		if(isTouch)
 		{
-			deltaTime += Time.deltaTime;
+			pressTime += Time.deltaTime;
 			tempPos.x = initPos + (camera.ScreenToWorldPoint(Input.mousePosition).x - begin.x);
 			// At a limit the drag origin is reset to the current pointer, so moving back responds
 			// at once instead of first covering the overshoot.
@@ -88,7 +88,7 @@ public class HelpControl : MonoBehaviour
 			isTouch = false;
 			// A long press snaps by position (past -4 means page 1). A quick flick snaps by
 			// direction if it moved more than 0.15 world units, and otherwise does nothing.
-			if(deltaTime > 0.15f)
+			if(pressTime > 0.15f)
 			{
 				if(pagesParent.transform.localPosition.x<-4)
 				{
@@ -107,7 +107,7 @@ public class HelpControl : MonoBehaviour
 					SetCurrentPage(1);
 				}
 			}
-			deltaTime = 0;
+			pressTime = 0;
 		}
 	}
 	
