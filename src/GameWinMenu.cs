@@ -68,7 +68,7 @@ public class GameWinMenu : MonoBehaviour
 	   }
 	   else
 	   {
-	      if(grade>PlayerPrefs.GetInt(("Level"+GameData.currentLevel), -1))
+	      if(grade>PlayerPrefs.GetInt("Level"+GameData.currentLevel, -1))
 		   {
 		    PlayerPrefs.SetInt("Level" + GameData.currentLevel, grade);
 		   }

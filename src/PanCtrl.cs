@@ -68,8 +68,8 @@ public class PanCtrl : MonoBehaviour {
 		
 		if (isTouch) {
 			foreach (Touch touch in Input.touches) {
-				if (touch.fingerId == this.fId) {
-					this.cPoint = touch.position;
+				if (touch.fingerId == fId) {
+					cPoint = touch.position;
 				}
 			}
 			

@@ -63,7 +63,7 @@ public class PassagerControl : MonoBehaviour {
 			if(!inStandState) {
 				
 				// Progress grows by walkSpeed per second, whatever the frame rate.
-				passedTime += (walkSpeed * Time.deltaTime);
+				passedTime += walkSpeed * Time.deltaTime;
 				clampedParam = WrapValue( passedTime + offSet, 0, 1, wrapMode );
 				transform.position = walkSpline.GetPositionOnSpline( clampedParam );
 				transform.rotation = walkSpline.GetOrientationOnSpline( clampedParam );

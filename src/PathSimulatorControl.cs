@@ -72,7 +72,7 @@ public class PathSimulatorControl : MonoBehaviour {
 						 currentDestination.currentFare = 0;
 					}
 					
-					currentOwnTextMesh.text = ((int)(currentDestination.currentFare)).ToString();
+					currentOwnTextMesh.text = ((int)currentDestination.currentFare).ToString();
 				}
 				
 			} else {
@@ -86,7 +86,7 @@ public class PathSimulatorControl : MonoBehaviour {
 					// 20 s shows 50 of 100.
 					currentDestination.currentFare = currentDestination.totalFare*(currentDestination.usedTime/currentDestination.timeLimit);
 	
-					currentOwnTextMesh.text = ((int)(currentDestination.currentFare)).ToString();
+					currentOwnTextMesh.text = ((int)currentDestination.currentFare).ToString();
 				}
 			}
 			
@@ -106,7 +106,7 @@ public class PathSimulatorControl : MonoBehaviour {
 		if(currentDestination != null && !currentDestination.isGetOnArea) {
 			coinSound.Play();
 			
-			oldFare = (int)(currentDestination.currentFare);
+			oldFare = (int)currentDestination.currentFare;
 			// On time, oldFare tweens up to totalFare before it is banked, so the full fare is
 			// paid; a late arrival banks the decayed fare at once.
 			if(currentDestination.usedTime < currentDestination.timeLimit) {
